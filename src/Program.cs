@@ -1,0 +1,18 @@
+using System;
+using System.Windows.Forms;
+
+namespace FSTree
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [MTAThread]
+        static void Main()
+        {
+            // Runs the message loop on this thread until the main form closes.
+            Application.Run(new MainForm());
+        }
+    }
+}
