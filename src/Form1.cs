@@ -34,6 +34,7 @@ namespace FSTree
         private PictureBox pictIcon;
         private ContextMenu contextMenu;
         private MenuItem menuItem1;
+        private controls.SizeIndicator sizeIndicator;
 
         public FSTreeNode()
         {
@@ -151,6 +152,7 @@ namespace FSTree
             this.menuItem1 = new MenuItem();
             this.pictIcon = new PictureBox();
             this.pictTreeConnector = new PictureBox();
+            this.sizeIndicator = new controls.SizeIndicator();
             this.pnlNode.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -163,13 +165,13 @@ namespace FSTree
             this.pnlNode.Controls.Add(this.pictTreeConnector);
             this.pnlNode.Location = new Point(1, 1);
             this.pnlNode.Name = "pnlNode";
-            this.pnlNode.Size = new Size(210, 18);
+            this.pnlNode.Size = new Size(186, 18);
             // 
             // lblSize
             // 
             this.lblSize.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.lblSize.Font = new Font("Tahoma", 8F, FontStyle.Regular);
-            this.lblSize.Location = new Point(141, 0);
+            this.lblSize.Location = new Point(117, 0);
             this.lblSize.Name = "lblSize";
             this.lblSize.Size = new Size(69, 18);
             this.lblSize.Text = "0 B";
@@ -216,11 +218,19 @@ namespace FSTree
             this.pictTreeConnector.Size = new Size(18, 18);
             this.pictTreeConnector.SizeMode = PictureBoxSizeMode.CenterImage;
             // 
+            // sizeIndicator
+            // 
+            this.sizeIndicator.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.sizeIndicator.Location = new Point(190, 4);
+            this.sizeIndicator.Name = "sizeIndicator";
+            this.sizeIndicator.Size = new Size(32, 12);
+            // 
             // FSTreeNode
             // 
             this.AutoScaleDimensions = new SizeF(96F, 96F);
             this.AutoScaleMode = AutoScaleMode.Dpi;
             this.BackColor = Color.Transparent;
+            this.Controls.Add(this.sizeIndicator);
             this.Controls.Add(this.pnlNode);
             this.Name = "FSTreeNode";
             this.Size = new Size(225, 20);

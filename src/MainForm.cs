@@ -104,8 +104,9 @@ namespace FSTree
 
         private void MainForm_Load(object sender, EventArgs e)
         {
-            // Starts at the root of the path given for the MyComputer special folder.
-            this._UpdateTreeView(Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.MyComputer)));
+            // Starts at the root of the file system that holds the user's documents folder ("/" here,
+            // "C:\" on Windows); MyComputer has no path, so its root cannot be taken.
+            this._UpdateTreeView(Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.Personal)));
         }
         #endregion
 

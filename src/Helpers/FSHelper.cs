@@ -69,7 +69,7 @@ namespace FSTree.Helpers
             {
                 collectionSize += new FileInfo(item).Length;
             }
-            ret.Add(new FSNode() { Type = FSNodeType.FilesCollection, Name = "Files", Size = collectionSize });
+            ret.Add(new FSNode() { Type = FSNodeType.FilesCollection, Name = "Files", Size = collectionSize, Status = FSCalculationStatus.Completed });
             return ret.ToArray();
         }
 

@@ -83,8 +83,8 @@ namespace FSTree.controls
             this.AutoScaleDimensions = new SizeF(96F, 96F);
             this.AutoScaleMode = AutoScaleMode.Dpi;
             this.BackColor = Color.Black;
-            this.Controls.Add(this.panelBack);
             this.Controls.Add(this.panelStatus);
+            this.Controls.Add(this.panelBack);
             this.Name = "SizeIndicator";
             this.Size = new Size(32, 12);
             this.panelBack.ResumeLayout(false);
