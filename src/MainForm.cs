@@ -62,8 +62,8 @@ namespace FSTree
                 node.Selected += new EventHandler<FSTreeNodeSelectedEventArgs>(this.FSTreeNodes_Selected);
                 flowMain.Controls.Add(node);
             }
-            _helper.BeginCalculation(nodes);
             _largestSize = 0;
+            _helper.BeginCalculation(nodes);
         }
 
         /// <summary>
