@@ -23,11 +23,16 @@ namespace FSTree
         }
 
         /// <summary>
-        /// Handles FSHelper.NodeUpdated, which arrives on a pool thread. The lock on flowMain
-        /// serialises reports that arrive together.
+        /// Handles FSHelper.NodeUpdated, which arrives on a pool thread and is handed on to the UI
+        /// thread, which owns the rows. The lock on flowMain serialises reports that arrive together.
         /// </summary>
         private void NodeUpdated(object sender, FSNodeUpdatedEventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new EventHandler<FSNodeUpdatedEventArgs>(this.NodeUpdated), sender, e);
+                return;
+            }
             lock (flowMain)
             {
                 // Matching by Path never hits the files row, whose Path is unset. A report for a
@@ -99,6 +104,11 @@ namespace FSTree
         #region MainForm Event Handlers
         private void _CalculationCompleted(object sender, EventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new EventHandler(this._CalculationCompleted), sender, e);
+                return;
+            }
             this._UpdateSizeIndicator();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -18,6 +19,8 @@ namespace FSTree.Tests
         private static MainForm List(string path)
         {
             MainForm form = new MainForm();
+            // With its handle made, the form belongs to this thread, as the shown form does to the UI thread.
+            _ = form.Handle;
             typeof(MainForm).GetMethod("_UpdateTreeView", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { path });
             return form;
         }
@@ -46,6 +49,7 @@ namespace FSTree.Tests
         {
             for (int i = 0; i < 200 && !condition(); i++)
             {
+                Application.DoEvents();
                 Thread.Sleep(50);
             }
             return condition();
@@ -87,9 +91,14 @@ namespace FSTree.Tests
             Control small = Row(form, "small").Controls["sizeIndicator"];
 
             int full = BarWidth(big, "panelBack");
+            List<int> resizedOn = new List<int>();
+            big.Controls["panelStatus"].Resize += (s, e) => resizedOn.Add(Thread.CurrentThread.ManagedThreadId);
 
             // The bars start at the designer's width, so wait for the scaled widths themselves.
             Assert.True(WaitFor(() => BarWidth(big) == full && BarWidth(small) == full / 3));
+            // Sizes arrive on pool threads; the bars are only touched on the form's own thread.
+            Assert.NotEmpty(resizedOn);
+            Assert.All(resizedOn, id => Assert.Equal(Thread.CurrentThread.ManagedThreadId, id));
             // The red panel lies in front of the back panel, or no bar shows.
             Assert.True(big.Controls.GetChildIndex(big.Controls["panelStatus"]) < big.Controls.GetChildIndex(big.Controls["panelBack"]));
 
