@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -34,7 +35,7 @@ namespace FSTree
             // menuItem2
             // 
             this.menuItem2.Text = "About";
-            this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+            this.menuItem2.Click += new EventHandler(this.menuItem2_Click);
             // 
             // flowMain
             // 
@@ -56,7 +57,7 @@ namespace FSTree
             this.Menu = this.mainMenu1;
             this.Name = "MainForm";
             this.Text = "FS Tree";
-            this.Load += new System.EventHandler(this.MainForm_Load);
+            this.Load += new EventHandler(this.MainForm_Load);
             this.ResumeLayout(false);
         }
     }
