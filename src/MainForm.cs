@@ -30,7 +30,11 @@ namespace FSTree
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new EventHandler<FSNodeUpdatedEventArgs>(this.NodeUpdated), sender, e);
+                // Once the window is gone, its reports are dropped.
+                if (this.IsHandleCreated)
+                {
+                    this.Invoke(new EventHandler<FSNodeUpdatedEventArgs>(this.NodeUpdated), sender, e);
+                }
                 return;
             }
             lock (flowMain)
@@ -106,7 +110,11 @@ namespace FSTree
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new EventHandler(this._CalculationCompleted), sender, e);
+                // Once the window is gone, its reports are dropped.
+                if (this.IsHandleCreated)
+                {
+                    this.Invoke(new EventHandler(this._CalculationCompleted), sender, e);
+                }
                 return;
             }
             this._UpdateSizeIndicator();
