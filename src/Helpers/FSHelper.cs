@@ -19,7 +19,15 @@ namespace FSTree.Helpers
 
         public FSNode[] GetNodes(string path)
         {
-            return _GetNodes(path);
+            try
+            {
+                return _GetNodes(path);
+            }
+            catch (UnauthorizedAccessException)
+            {
+                // A folder that cannot be read is listed as its files row alone, marked Error.
+                return new FSNode[] { new FSNode() { Type = FSNodeType.FilesCollection, Name = "Files", Status = FSCalculationStatus.Error } };
+            }
         }
 
         public void BeginCalculation(FSNode[] nodes)
@@ -30,6 +38,9 @@ namespace FSTree.Helpers
             {
                 _completedTaskCount = 0;
                 _taskCount = nodes.Count(n => n.Type == FSNodeType.Directory);
+                // With no subdirectories the task count is zero, so CalculationCompleted is raised
+                // here straight away; checked before any work item is queued, so it can match only then.
+                _CheckCompletedStatus();
             }
             foreach (FSNode node in nodes)
             {
@@ -38,9 +49,6 @@ namespace FSTree.Helpers
                     ThreadPool.QueueUserWorkItem(new WaitCallback(_BeginCalculatorThread), new FSCallContext(this, node));
                 }
             }
-            // With no subdirectories the task count is zero, so CalculationCompleted is raised
-            // here straight away.
-            _CheckCompletedStatus();
         }
 
         #region FSHelper Events
@@ -133,9 +141,13 @@ namespace FSTree.Helpers
                 this.NodeUpdated(this, new FSNodeUpdatedEventArgs(node));
             }
             // Counted only after the NodeUpdated handlers return, so CalculationCompleted follows
-            // the last node's update.
-            _completedTaskCount++;
-            _CheckCompletedStatus();
+            // the last node's update. Counted and checked under the lock, so only the last report
+            // matches the total.
+            lock (this)
+            {
+                _completedTaskCount++;
+                _CheckCompletedStatus();
+            }
         }
 
         private void _RaiseCalculationCompleted()

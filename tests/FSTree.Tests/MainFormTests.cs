@@ -56,6 +56,18 @@ namespace FSTree.Tests
         }
 
         [Fact]
+        public void StartingListsTheRootOfTheUsersFileSystem()
+        {
+            string root = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.Personal));
+            MainForm form = new MainForm();
+
+            form.Show();
+
+            Assert.Equal(Directory.GetDirectories(root).Select(Path.GetFileName).Concat(new[] { "Files" }), Rows(form).Select(r => r.NodeData.Name));
+            form.Close();
+        }
+
+        [Fact]
         public void ListsEachSubfolderThenTheFilesRowWithItsTotal()
         {
             string root = TestFolder.Make(("a/x", 1), ("b/y", 1), ("f", 1536));
