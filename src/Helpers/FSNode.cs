@@ -32,7 +32,7 @@ namespace FSTree.Helpers
         /// </summary>
         private string _GetSizeText()
         {
-            double size = (double)this.Size;
+            double size = this.Size;
             string unit = "B";
             if (size > 1024)
             {
