@@ -58,7 +58,6 @@ namespace FSTree
         /// </summary>
         private void _UpdateTreeView(string path)
         {
-            FSTreeNode node;
             flowMain.Controls.Clear();
             _helper = new FSHelper();
             _helper.NodeUpdated += new EventHandler<FSNodeUpdatedEventArgs>(this.NodeUpdated);
@@ -66,7 +65,7 @@ namespace FSTree
             FSNode[] nodes = _helper.GetNodes(path);
             foreach (FSNode item in nodes)
             {
-                node = new FSTreeNode();
+                FSTreeNode node = new FSTreeNode();
                 node.NodeData = item;
                 node.Selected += new EventHandler<FSTreeNodeSelectedEventArgs>(this.FSTreeNodes_Selected);
                 flowMain.Controls.Add(node);
