@@ -97,8 +97,8 @@ namespace FSTree
                 FSTreeNode node = item as FSTreeNode;
                 if (node != null)
                 {
-                    ((controls.SizeIndicator)( node.Controls.Find("sizeIndicator", false)[0])).MaxValue = this._largestSize;
-                    ((controls.SizeIndicator)(node.Controls.Find("sizeIndicator", false)[0])).Value = node.NodeData.Size;
+                    ((controls.SizeIndicator)node.Controls.Find("sizeIndicator", false)[0]).MaxValue = this._largestSize;
+                    ((controls.SizeIndicator)node.Controls.Find("sizeIndicator", false)[0]).Value = node.NodeData.Size;
                 }
             }
         }
