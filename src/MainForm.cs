@@ -127,7 +127,7 @@ namespace FSTree
         }
         #endregion
 
-        #region Context menu item Event Handlers
+        #region Main menu item Event Handlers
         /// <summary>
         /// Shows the about screen modally over the main form.
         /// </summary>
